@@ -2,10 +2,9 @@
 // the dfs0 text format of the README.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
-using System.IO;
 using System.Linq;
 using DHI.Generic.MikeZero.EUM;
+using Stubs;
 
 namespace DHI.Generic.MikeZero.DFS
 {
@@ -104,13 +103,12 @@ namespace DHI.Generic.MikeZero.DFS
             var times = new List<double>();
             var steps = new List<double[]>();
             DfsTimeAxis axis = null;
-            foreach (string line in File.ReadAllLines(fileName).Where(l => l.Trim().Length > 0))
+            foreach (string[] f in TextFormat.Lines(fileName))
             {
-                string[] f = line.Split('\t');
                 switch (f[0])
                 {
                     case "DeleteValue":
-                        file.DeleteValue = Parse(f[1]);
+                        file.DeleteValue = TextFormat.Number(f[1]);
                         break;
                     case "TimeAxis":
                         var type = (TimeAxisType)Enum.Parse(typeof(TimeAxisType), f[1]);
@@ -121,21 +119,21 @@ namespace DHI.Generic.MikeZero.DFS
                         else
                             axis = new DfsTimeAxis();
                         axis.TimeAxisType = type;
-                        axis.TimeUnit = (eumUnit)int.Parse(f[2], CultureInfo.InvariantCulture);
+                        axis.TimeUnit = (eumUnit)TextFormat.Integer(f[2]);
                         if (axis is DfsCalendarAxis)
-                            ((DfsCalendarAxis)axis).StartDateTime = DateTime.ParseExact(f[3], "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+                            ((DfsCalendarAxis)axis).StartDateTime = TextFormat.Date(f[3]);
                         break;
                     case "Item":
                         items.Add(new DfsItemInfo
                         {
                             Name = f[1],
-                            Quantity = new eumQuantity(int.Parse(f[2], CultureInfo.InvariantCulture), int.Parse(f[3], CultureInfo.InvariantCulture)),
+                            Quantity = TextFormat.Quantity(f[2], f[3]),
                             ValueType = (DataValueType)Enum.Parse(typeof(DataValueType), f[4]),
                         });
                         break;
                     default:
-                        times.Add(Parse(f[0]));
-                        steps.Add(f.Skip(1).Select(Parse).ToArray());
+                        times.Add(TextFormat.Number(f[0]));
+                        steps.Add(f.Skip(1).Select(TextFormat.Number).ToArray());
                         break;
                 }
             }
@@ -149,11 +147,6 @@ namespace DHI.Generic.MikeZero.DFS
             }
             file.ItemInfo = items.Cast<IDfsSimpleDynamicItemInfo>().ToList();
             return file;
-        }
-
-        private static double Parse(string s)
-        {
-            return double.Parse(s, CultureInfo.InvariantCulture);
         }
     }
 

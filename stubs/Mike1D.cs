@@ -2,11 +2,11 @@
 // can't be had here. It reads the res1d text format of the README.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using DHI.Generic.MikeZero.EUM;
 using DHI.Mike1D.Generic;
+using Stubs;
 
 namespace DHI.Mike1D.Generic
 {
@@ -130,41 +130,40 @@ namespace DHI.Mike1D.ResultDataAccess
         {
             Res1DReach reach = null;
             DataItem item = null;
-            foreach (string line in File.ReadAllLines(Connection.FilePath.FullFilePath).Where(l => l.Trim().Length > 0))
+            foreach (string[] f in TextFormat.Lines(Connection.FilePath.FullFilePath))
             {
-                string[] f = line.Split('\t');
                 switch (f[0])
                 {
                     case "DeleteValue":
-                        DeleteValue = Parse(f[1]);
+                        DeleteValue = TextFormat.Number(f[1]);
                         break;
                     case "Quantity":
                         Quantities.Add(new Quantity
                         {
                             Description = f[1],
-                            EumQuantity = new eumQuantity(int.Parse(f[2], CultureInfo.InvariantCulture), int.Parse(f[3], CultureInfo.InvariantCulture)),
+                            EumQuantity = TextFormat.Quantity(f[2], f[3]),
                             TimeValueType = (TimeValueType)Enum.Parse(typeof(TimeValueType), f[4]),
                         });
                         break;
                     case "Time":
-                        TimesList.Add(DateTime.ParseExact(f[1], "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
+                        TimesList.Add(TextFormat.Date(f[1]));
                         break;
                     case "Reach":
                         reach = new Res1DReach { Name = f[1] };
                         foreach (string s in f.Skip(2))
-                            reach.GridPoints.Add(new GridPoint { Chainage = Parse(s) });
+                            reach.GridPoints.Add(new GridPoint { Chainage = TextFormat.Number(s) });
                         Reaches.Add(reach);
                         break;
                     case "Data":
                         item = new DataItem
                         {
-                            Quantity = Quantities[int.Parse(f[1], CultureInfo.InvariantCulture)],
-                            IndexList = f.Skip(2).Select(s => int.Parse(s, CultureInfo.InvariantCulture)).ToArray(),
+                            Quantity = Quantities[TextFormat.Integer(f[1])],
+                            IndexList = f.Skip(2).Select(TextFormat.Integer).ToArray(),
                         };
                         reach.DataItems.Add(item);
                         break;
                     default:
-                        item.Values.Add(f.Select(Parse).ToArray());
+                        item.Values.Add(f.Select(TextFormat.Number).ToArray());
                         break;
                 }
             }
@@ -179,11 +178,6 @@ namespace DHI.Mike1D.ResultDataAccess
                     q.EumQuantity = converted;
                 }
             }
-        }
-
-        private static double Parse(string s)
-        {
-            return double.Parse(s, CultureInfo.InvariantCulture);
         }
     }
 
