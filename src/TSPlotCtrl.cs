@@ -26,8 +26,8 @@ namespace DHI.MHydro.TSPlotManagerUserCtrl
         /// </summary>
         private int _NextPageIndex;
         /// <summary>
-        /// Position of the selected page in Pages, or -1 when no page is selected. Only the
-        /// SelectedPage setter writes it after construction.
+        /// Position of the selected page in Pages, or -1 when no page is selected. After
+        /// construction, only the SelectedPage setter and RemovePage write it.
         /// </summary>
         private int _SelectedIndex;
 
@@ -77,7 +77,7 @@ namespace DHI.MHydro.TSPlotManagerUserCtrl
             TSPlotPage page = new TSPlotPage(this, string.Format("TSPlot-{0}", _NextPageIndex++));
             // The page must be in Pages and the tab's Tag must be set before the tab is selected.
             // Selecting raises SelectedIndexChanged, and its handler resolves tab.Tag through
-            // Pages by Title.
+            // Pages.
             Pages.Add(page);
 
             // Add tab
@@ -104,9 +104,9 @@ namespace DHI.MHydro.TSPlotManagerUserCtrl
         {
             if (page != null)
             {
-                // Pages are matched by Title, not by reference, so titles are expected to be
-                // unique among open pages. A page whose title is not found is ignored.
-                int idx = Pages.FindIndex(v => v.Title == page.Title);
+                // Pages are matched by reference, so pages may share a title. A page that is not
+                // in Pages is ignored.
+                int idx = Pages.IndexOf(page);
                 if (idx < 0)
                     return;
 
@@ -114,9 +114,13 @@ namespace DHI.MHydro.TSPlotManagerUserCtrl
                 // removed one. Example: with A, B and C open, closing B selects C. Closing C next
                 // selects B, the new last page. Closing the only page selects nothing.
                 Pages.RemoveAt(idx);
+                // The selected page is gone, so the page selected below counts as a change.
+                if (idx == _SelectedIndex)
+                    _SelectedIndex = -1;
                 tabTSCtrl.TabPages.Remove(page.Tab);
-                // Tab is cleared after the tab is removed, so PageRemoved handlers get a page that
-                // is no longer attached.
+                // Tab is disposed and cleared after the tab is removed, so PageRemoved handlers
+                // get a page that is no longer attached.
+                page.Tab.Dispose();
                 page.Tab = null;
 
                 // OnPageRemoved event
@@ -141,10 +145,12 @@ namespace DHI.MHydro.TSPlotManagerUserCtrl
             // Pages are emptied before the tab control is cleared, so any SelectedIndexChanged
             // raised while tabs are removed resolves to no page. PageRemoved is raised once with a
             // null list, so handlers must accept a null TSList.
+            List<TabPage> tabs = Pages.Select(v => v.Tab).ToList();
             Pages.ForEach(v => v.Tab = null);
             Pages.Clear();
             SelectedPage = null;
             tabTSCtrl.TabPages.Clear();
+            tabs.ForEach(v => v.Dispose());
 
             // OnPageRemoved event
             if (PageRemoved != null)
@@ -268,10 +274,11 @@ namespace DHI.MHydro.TSPlotManagerUserCtrl
             // Run through the timesteps
             for (int ts = 0; ts < d.XValues.Length; ts++)
             {
-                IDfsItemData<float> data = iFile.ReadItemTimeStep(itemNo, ts) as IDfsItemData<float>;
+                IDfsItemData data = iFile.ReadItemTimeStep(itemNo, ts);
                 // Only the first value of each time step is taken, giving one value per item and
-                // step.
-                d.YValues[ts] = data.Data[0];
+                // step. Items hold float or double values.
+                IDfsItemData<double> dData = data as IDfsItemData<double>;
+                d.YValues[ts] = dData != null ? dData.Data[0] : ((IDfsItemData<float>)data).Data[0];
 
                 switch (fInfo.TimeAxis.TimeAxisType)
                 {
@@ -282,6 +289,7 @@ namespace DHI.MHydro.TSPlotManagerUserCtrl
                         // lies 1.0 above the start value.
                         d.XValues[ts] = startDate.AddSeconds(data.TimeInSeconds(fInfo.TimeAxis)).ToOADate();
                         break;
+                    case TimeAxisType.TimeEquidistant:
                     case TimeAxisType.TimeNonEquidistant:
                         double d2;
                         if (timeConvertible)
@@ -327,15 +335,17 @@ namespace DHI.MHydro.TSPlotManagerUserCtrl
         /// </summary>
         public TimeSeriesData CreatePlotData(string dfs0File, int itemNo, bool useUbg)
         {
-            // Both paths open the file on each call and end in the IDfsFile overload, so its range
-            // checks and null results apply here too.
+            // Both paths open the file on each call and close it once the IDfsFile overload has
+            // read it, so that overload's range checks and null results apply here too.
             if (useUbg)
             {
                 var dfsParams = DfsFileFactory.CreateDefaultParameters();
                 dfsParams.Converters.Add(new DHI.Generic.MikeZero.DFS.Converters.DfsConvertToUbg());
-                return CreatePlotData(DfsFileFactory.DfsGenericOpen(dfs0File, dfsParams), itemNo);
+                using (IDfsFile dfsFile = DfsFileFactory.DfsGenericOpen(dfs0File, dfsParams))
+                    return CreatePlotData(dfsFile, itemNo);
             }
-            return CreatePlotData(DfsFileFactory.DfsGenericOpen(dfs0File), itemNo);
+            using (IDfsFile dfsFile = DfsFileFactory.DfsGenericOpen(dfs0File))
+                return CreatePlotData(dfsFile, itemNo);
         }
 
         /// <summary>
@@ -349,9 +359,11 @@ namespace DHI.MHydro.TSPlotManagerUserCtrl
             {
                 var dfsParams = DfsFileFactory.CreateDefaultParameters();
                 dfsParams.Converters.Add(new DHI.Generic.MikeZero.DFS.Converters.DfsConvertToUbg());
-                return CreatePlotData(DfsFileFactory.DfsGenericOpen(dfs0File, dfsParams), itemName);
+                using (IDfsFile dfsFile = DfsFileFactory.DfsGenericOpen(dfs0File, dfsParams))
+                    return CreatePlotData(dfsFile, itemName);
             }
-            return CreatePlotData(DfsFileFactory.DfsGenericOpen(dfs0File), itemName);
+            using (IDfsFile dfsFile = DfsFileFactory.DfsGenericOpen(dfs0File))
+                return CreatePlotData(dfsFile, itemName);
         }
 
         /// <summary>
@@ -600,8 +612,7 @@ namespace DHI.MHydro.TSPlotManagerUserCtrl
             dlg.PageTitle = page.Title;
             if (dlg.ShowDialog(this) == DialogResult.OK)
             {
-                // Tab text follows the new title. Pages are looked up by Title, so the new title
-                // should differ from the titles of other pages.
+                // Tab text follows the new title.
                 page.Title = dlg.PageTitle;
                 page.Tab.Text = page.Title;
             }
@@ -648,8 +659,8 @@ namespace DHI.MHydro.TSPlotManagerUserCtrl
             get { return _SelectedIndex < 0 || _SelectedIndex >= Pages.Count ? null : Pages[_SelectedIndex]; }
             set
             {
-                // Looked up by Title. A page not in Pages resolves to -1, the same as null.
-                int idx = value != null ? Pages.FindIndex(v => v.Title == value.Title) : -1;
+                // A page not in Pages resolves to -1, the same as null.
+                int idx = value != null ? Pages.IndexOf(value) : -1;
                 if (idx != _SelectedIndex)
                 {
                     // Remove change event hook since we do not need this to update the page

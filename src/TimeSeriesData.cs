@@ -145,5 +145,13 @@ namespace DHI.MHydro.TSPlotManagerUserCtrl
                 Name == tsd.Name &&
                 Index == tsd.Index;
         }
+
+        /// <summary>
+        /// Built from the same fields as Equals, so equal series give the same hash code.
+        /// </summary>
+        public override int GetHashCode()
+        {
+            return string.Format("{0}|{1}|{2}|{3}", FilePath, Group, Name, Index).GetHashCode();
+        }
     }
 }

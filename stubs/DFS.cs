@@ -10,6 +10,7 @@ namespace DHI.Generic.MikeZero.DFS
 {
     public enum TimeAxisType
     {
+        TimeEquidistant,
         CalendarEquidistant,
         CalendarNonEquidistant,
         TimeNonEquidistant,
@@ -55,20 +56,25 @@ namespace DHI.Generic.MikeZero.DFS
         DataValueType ValueType { get; }
     }
 
-    public interface IDfsItemData<T>
+    public interface IDfsItemData
     {
-        T[] Data { get; }
         /// <summary>Time of the step from the start, in the unit of the time axis.</summary>
         double Time { get; }
         double TimeInSeconds(IDfsTimeAxis timeAxis);
     }
 
-    public interface IDfsFile
+    /// <summary>A time step of an item stored as T values (float, or double).</summary>
+    public interface IDfsItemData<T> : IDfsItemData
+    {
+        T[] Data { get; }
+    }
+
+    public interface IDfsFile : IDisposable
     {
         IList<IDfsSimpleDynamicItemInfo> ItemInfo { get; }
         IDfsFileInfo FileInfo { get; }
         /// <summary>Reads one time step of one item; items are numbered from 1.</summary>
-        IDfsItemData<float> ReadItemTimeStep(int itemNumber, int timestepIndex);
+        IDfsItemData ReadItemTimeStep(int itemNumber, int timestepIndex);
     }
 
     public class DfsParameters
@@ -129,6 +135,7 @@ namespace DHI.Generic.MikeZero.DFS
                             Name = f[1],
                             Quantity = TextFormat.Quantity(f[2], f[3]),
                             ValueType = (DataValueType)Enum.Parse(typeof(DataValueType), f[4]),
+                            IsDouble = f.Length > 5 && f[5] == "Double",
                         });
                         break;
                     default:
@@ -181,11 +188,12 @@ namespace DHI.Generic.MikeZero.DFS
         public eumQuantity Quantity { get; set; }
         public DataValueType ValueType { get; set; }
         public double[] Values { get; set; }
+        public bool IsDouble { get; set; }
     }
 
-    internal class DfsItemData : IDfsItemData<float>
+    internal class DfsItemData<T> : IDfsItemData<T>
     {
-        public float[] Data { get; set; }
+        public T[] Data { get; set; }
         public double Time { get; set; }
 
         public double TimeInSeconds(IDfsTimeAxis timeAxis)
@@ -213,14 +221,18 @@ namespace DHI.Generic.MikeZero.DFS
             get { return (float)DeleteValue; }
         }
 
-        public IDfsItemData<float> ReadItemTimeStep(int itemNumber, int timestepIndex)
+        public IDfsItemData ReadItemTimeStep(int itemNumber, int timestepIndex)
         {
             var item = (DfsItemInfo)ItemInfo[itemNumber - 1];
-            return new DfsItemData
-            {
-                Time = ((DfsTimeAxis)TimeAxis).Times[timestepIndex],
-                Data = new[] { (float)item.Values[timestepIndex] },
-            };
+            double time = ((DfsTimeAxis)TimeAxis).Times[timestepIndex];
+            if (item.IsDouble)
+                return new DfsItemData<double> { Time = time, Data = new[] { item.Values[timestepIndex] } };
+            return new DfsItemData<float> { Time = time, Data = new[] { (float)item.Values[timestepIndex] } };
+        }
+
+        /// <summary>Nothing to release: the whole file is read at open.</summary>
+        public void Dispose()
+        {
         }
     }
 }

@@ -78,6 +78,8 @@ public class CtrlTests
             // The page that followed is selected, else the new last one
             h.Ctrl.RemovePage(b);
             Assert.Same(c, h.Ctrl.SelectedPage);
+            Assert.Equal(5, changed);
+            Assert.Same(c.Parent, Host.Get<TabControl>(h.Ctrl, "tabTSCtrl").SelectedTab);
             Assert.Same(b.TSList, removed.Last());
             h.Ctrl.RemovePage(c);
             Assert.Same(a, h.Ctrl.SelectedPage);

@@ -36,6 +36,11 @@ public class FileTests
         Assert.True(d.XisTime);
         Assert.Equal(new object[] { "", "Discharge", "Flow", "m^3/s", DataValueType.MeanStepBackward, (double)-1E-35f, path },
             new object[] { d.XUnit, d.Group, d.Name, d.Unit, d.TSType, d.NullValue, d.FilePath });
+
+        // An item stored as double values
+        path = Write(".dfs0", "DeleteValue|-1E-35", "TimeAxis|CalendarEquidistant|1400|2020-01-01 00:00:00",
+            "Item|Level|100000|1000|Instantaneous|Double", "0|1.1", "60|1.2");
+        Assert.Equal(new[] { 1.1, 1.2 }, _Ctrl.CreatePlotData(path, 1, false).YValues);
     }
 
     [Fact]
@@ -44,6 +49,7 @@ public class FileTests
         TimeSeriesData d = _Ctrl.CreatePlotData(DfsFileFactory.DfsGenericOpen(Dfs0("TimeNonEquidistant", "1402")), 1);
         Assert.Equal(new[] { 0, 5400.0 }, d.XValues);
         Assert.Equal(new object[] { false, "sec" }, new object[] { d.XisTime, d.XUnit });
+        Assert.Equal(new[] { 0, 5400.0 }, _Ctrl.CreatePlotData(Dfs0("TimeEquidistant", "1402"), 1, false).XValues);
 
         // A unit that isn't a time unit keeps its raw times and abbreviation
         d = _Ctrl.CreatePlotData(Dfs0("TimeNonEquidistant", "1000"), 1, false);
