@@ -368,19 +368,19 @@ namespace DHI.MHydro.TSPlotManagerUserCtrl
 
         /// <summary>
         /// Creates a plot data object from a 1D result object. Returns null if 'iData' is null or 
-        /// if the 'qualityIndex', 'reachIndex', or 'elementIndex' are out of range. 
+        /// if the 'quantityIndex', 'reachIndex', or 'elementIndex' are out of range. 
         /// Index are relative to 0.
         /// </summary>
-        public TimeSeriesData CreatePlotData(IResultData iData, int qualityIndex, int reachIndex, int elementIndex)
+        public TimeSeriesData CreatePlotData(IResultData iData, int quantityIndex, int reachIndex, int elementIndex)
         {
             if (iData == null)
                 return null;
-            if (qualityIndex < 0 || qualityIndex >= iData.Quantities.Count)
+            if (quantityIndex < 0 || quantityIndex >= iData.Quantities.Count)
                 return null;
             if (reachIndex < 0 || reachIndex >= iData.Reaches.Count)
                 return null;
 
-            IQuantity q = iData.Quantities[qualityIndex];
+            IQuantity q = iData.Quantities[quantityIndex];
             IRes1DReach r = iData.Reaches[reachIndex];
 
             // A null data item means the reach holds no data for this quantity.
@@ -447,22 +447,22 @@ namespace DHI.MHydro.TSPlotManagerUserCtrl
 
         /// <summary>
         /// Creates a plot data object from a 1D result object. Returns null if 'iData' is null or 
-        /// if the 'qualityIndex' is out of range or if the 'index' of the reach with the name 'reachName' 
+        /// if the 'quantityIndex' is out of range or if the 'index' of the reach with the name 'reachName' 
         /// and the chainage 'chainage' cannot be found.
         /// Index are relative to 0.
         /// </summary>
-        public TimeSeriesData CreatePlotData(IResultData iData, int qualityIndex, string reachName, double chainage, int index)
+        public TimeSeriesData CreatePlotData(IResultData iData, int quantityIndex, string reachName, double chainage, int index)
         {
             if (iData == null)
                 return null;
-            if (qualityIndex < 0 || qualityIndex >= iData.Quantities.Count)
+            if (quantityIndex < 0 || quantityIndex >= iData.Quantities.Count)
                 return null;
 
             // Set reach
             var reaches = GetReaches(iData, reachName, chainage);
             if (reaches.Count == 0)
                 return null;
-            IQuantity q = iData.Quantities[qualityIndex];
+            IQuantity q = iData.Quantities[quantityIndex];
             // An index outside the matching reaches falls back to the first one.
             IRes1DReach r = index >= 0 && index < reaches.Count ? reaches[index] : reaches[0];
 
@@ -573,11 +573,11 @@ namespace DHI.MHydro.TSPlotManagerUserCtrl
         }
 
         /// <summary>
-        /// Creates a plot data object from a 1D result file. Returns null if the 'qualityIndex', 
+        /// Creates a plot data object from a 1D result file. Returns null if the 'quantityIndex', 
         /// 'reachIndex', or 'elementIndex' are out of range. 
         /// Index are relative to 0.
         /// </summary>
-        public TimeSeriesData CreatePlotData(string res1dFile, int qualityIndex, int reachIndex, int elementIndex, bool useUbg)
+        public TimeSeriesData CreatePlotData(string res1dFile, int quantityIndex, int reachIndex, int elementIndex, bool useUbg)
         {
             ResultData resData = new ResultData();
             // Options and connection must be set before Load reads the file. The whole file is
@@ -586,7 +586,7 @@ namespace DHI.MHydro.TSPlotManagerUserCtrl
             resData.Connection.FilePath = new DHI.Mike1D.Generic.FilePath(res1dFile);
             resData.Connection.BridgeName = "res1d";
             resData.Load(new DHI.Mike1D.Generic.Diagnostics());
-            return CreatePlotData(resData, qualityIndex, reachIndex, elementIndex);
+            return CreatePlotData(resData, quantityIndex, reachIndex, elementIndex);
         }
         #endregion // Public methods
 
